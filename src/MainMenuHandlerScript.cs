@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainMenuHandlerScript : MonoBehaviour 
+{
+	public GameObject _goGameHandler;
+}

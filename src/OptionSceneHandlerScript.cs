@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OptionSceneHandlerScript : MonoBehaviour 
+{
+	public GameObject _goGameHandler;
+}

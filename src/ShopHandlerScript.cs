@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopHandlerScript : MonoBehaviour 
+{
+	public GameObject _goGameHandler;
+}
