@@ -66,8 +66,8 @@ public class SaveMeScript : GUIItemsManager
 			{
 				// Call OnCloseBtnClick on Losing. 
 				mbUpdate = false;
-				// The countdown running out leads to the score pop-up, the same path as the close
-				// button.
+				// The countdown running out takes the same path as the close button: the run is
+				// banked into level progress, then the level-up or score pop-up shows.
 				_screenManager.LoadScreen("ScorePopUpAdv");
 				callBack = new callBackDelegate(OnCloseBtnClick);
 			}
@@ -112,7 +112,7 @@ public class SaveMeScript : GUIItemsManager
 	
 	private void OnCloseBtnClick()
 	{
-		_goGameMenu.GetComponent<GameMenuScript>().ScorePopUp();	
+		_goGameMenu.GetComponent<GameMenuScript>().OnSaveMeClose();
 	}
 	
 	private void OnSaveMeBtnClick()

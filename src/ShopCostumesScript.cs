@@ -65,26 +65,26 @@ public class ShopCostumesScript : ScrollAndPaging
 		{
 			setTabButtonVisible(7, true);
 			setTabButtonVisible(3, false);
-			mbCoinVal[2] = true;
+			mbCoinVal[3] = true;
 		}
 		else
 		{
 			setTabButtonVisible(7, false);
 			setTabButtonVisible(3, true);
-			mbCoinVal[2] = false;
+			mbCoinVal[3] = false;
 		}
 		
 		if(DataHandlerScript.GetDataInt("BuyBtnCostumes4") == 0)
 		{
 			setTabButtonVisible(8, true);
 			setTabButtonVisible(4, false);
-			mbCoinVal[3] = true;
+			mbCoinVal[2] = true;
 		}
 		else
 		{
 			setTabButtonVisible(8, false);
 			setTabButtonVisible(4, true);
-			mbCoinVal[3] = false;
+			mbCoinVal[2] = false;
 		}
 
 		// Coin images are matched by name under CostumesBg. A renamed image is silently left as it
@@ -130,8 +130,8 @@ public class ShopCostumesScript : ScrollAndPaging
 			}
 		}
 
-		// Clears every tab, then highlights the stored CurrentPlayerNo, which is used directly as
-		// a tab index.
+		// Clears every tab, then highlights the stored CurrentPlayerNo's select tab; the genie is
+		// player 3 on tab 4 and the mermaid player 4 on tab 3.
 		setTabButtonActive(0, false);
 		setTabButtonActive(1, false);
 		setTabButtonActive(2, false);	
@@ -142,7 +142,7 @@ public class ShopCostumesScript : ScrollAndPaging
 		setTabButtonActive(7, false);
 		setTabButtonActive(8, false);
 
-		setTabButtonActive(miCurrentPlayerNo, true);
+		setTabButtonActive(miCurrentPlayerNo == 3 ? 4 : miCurrentPlayerNo == 4 ? 3 : miCurrentPlayerNo, true);
 	}
 
 	public override void OnSelectedEvent(GUIItem item)
