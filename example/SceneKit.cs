@@ -21,17 +21,6 @@ public static class SceneKit
 		return Make(name, parent, Vector3.zero);
 	}
 
-	public static T Add<T>(GameObject go) where T : Component, new()
-	{
-		return go.AddComponent<T>();
-	}
-
-	// A new object carrying component T; returns the component.
-	public static T Make<T>(string name, Transform parent, Vector3 localPos) where T : Component, new()
-	{
-		return Make(name, parent, localPos).AddComponent<T>();
-	}
-
 	// A tappable GUI element: BoxCollider (w x h world units) + GUIItem.
 	public static GameObject Button(string name, Transform parent, Vector3 localPos, float w, float h)
 	{

@@ -66,7 +66,6 @@ namespace UnityEngine
 		{
 			T c = new T();
 			Attach(c);
-			Engine.Added(c);
 			return c;
 		}
 
