@@ -2,7 +2,7 @@ using UnityEngine;
 
 // The gameplay prefab: every object and component the gameplay scripts look up by name, by field or
 // through transform.parent. Blank placeholder art (atlas texts list the frames in use). The scene's
-// Main Camera (static at the origin) is the main camera during play; GUI screens and the HUD sit in its view.
+// Main Camera is the main camera during play and follows the flyer in x (FollowFlyer); the HUD has its own camera.
 //
 // GamePlay (GamePlayHandlerScript)                        the root; Scene marks it a prefab
 //   Bg2Camera                                             camera, switched off by GamePlayHandlerScript
@@ -200,8 +200,8 @@ public static class GamePlayScene
 		powerUp._audShoot = SceneKit.Clip();
 		powerUp._goPatternManager = patternObj;
 		powerUp.HUDCam = hudCam.GetComponent<Camera>();
-		powerUp._goPoisonBulletPrefab = Prefab(Shot<PoisonBulletScript>("PoisonBullet", smPowerUpIngame, "PoisonBullet.png", 0.4f));
-		powerUp._goOrbConvertorBulletPrefab = Prefab(Shot<OrbBulletScript>("OrbBullet", smPowerUpIngame, "OrbBullet.png", 0.4f));
+		powerUp._goPoisonBulletPrefab = Prefab(Shot<PoisonBulletScript>("PoisonBullet", smPowerUpIngame, "PoisonBullet.png", 0.8f));
+		powerUp._goOrbConvertorBulletPrefab = Prefab(Shot<OrbBulletScript>("OrbBullet", smPowerUpIngame, "OrbBullet.png", 0.8f));
 		powerUp._goPlayerInGamePowerIndicatorPrefab = Prefab(InGameIndicator(smPowerUpIngame));
 		powerUp._goPearlBombPrefab = Prefab(Shot<PearlBombScript>("PearlBomb", smPlayerShield, "Mermaid_Bomb.png", 0.6f));
 		SceneKit.Frames(smPlayerShield, "Ninja_Shuriken.png");

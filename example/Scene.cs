@@ -10,6 +10,7 @@ public static class Scene
 		Engine.sceneLoader = Load;
 		GameObject camera = SceneKit.Camera("Main Camera", null, true);
 		camera.GetComponent<AudioSource>().clip = SceneKit.Clip();
+		camera.AddComponent<FollowFlyer>();
 
 		GameObject handler = SceneKit.Make("GameHandler", null, Vector3.zero);
 		GameHandlerScript script = handler.AddComponent<GameHandlerScript>();
@@ -29,5 +30,16 @@ public static class Scene
 	{
 		Engine.MakePrefab(root);
 		return root;
+	}
+}
+
+// On the main camera: during a run it stays over the flyer in x, 2 units ahead as at the launch, so that
+// the enemies ahead come on screen; with no flyer (menus, shop, options) it is back at the origin.
+public class FollowFlyer : MonoBehaviour
+{
+	void Update()
+	{
+		GameObject player = GameObject.Find("Player");
+		transform.position = new Vector3(player == null ? 0 : player.transform.position.x + 2, 0, -10);
 	}
 }

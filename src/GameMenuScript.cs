@@ -713,15 +713,16 @@ public class GameMenuScript : MonoBehaviour {
                         break;
 
                 }
-                // Rewards 6 to 9 add to power-up counts 1 to 4, rewards 1 to 4 unlock costumes by
-                // setting their lock flag to 0, and reward 5 adds coins.
+                // Rewards 6 to 9 add to power-up counts 1 to 4, rewards 1 to 4 (elf, ninja, genie,
+                // mermaid) mark the costume bought in the shop (genie and mermaid are its 4 and 3),
+                // and reward 5 adds coins.
                 if (iReward >= 6)
                 {
                     DataHandlerScript.SetData("NoofPowerUp" + (iReward - 5).ToString(), (DataHandlerScript.GetDataInt("NoofPowerUp" + (iReward - 5).ToString()) + iAmount));
                 }
                 else if (iReward <= 4)
                 {
-                    DataHandlerScript.SetData("CostumeNoLock" + iReward.ToString(), 0);
+                    DataHandlerScript.SetData("BuyBtnCostumes" + (iReward <= 2 ? iReward : 7 - iReward).ToString(), 1);
                 }
                 else if (iReward == 5)
                 {

@@ -128,6 +128,7 @@ public class MysteryEggScript : MonoBehaviour {
 		mgoCircleObject.GetComponent<SpriteData>().removeSprite();
 		UnityEngine.Object.Destroy(mgoCircleObject);
 		UnityEngine.Object.Destroy(mActionSet2);
+		UnityEngine.Object.Destroy(mActionSet1);
 	}
 	
 	public void CreateCircle(GameObject obj)

@@ -205,6 +205,12 @@ namespace Tests
 				Assert.Equal(600, DataHandlerScript.GetDataInt("TotalCoinsAvailable"));
 				Assert.False(Host.Find("BtnRemoveAds").activeInHierarchy);
 				Assert.True(Ready("MainMenuGUI"));
+				// The main camera's music starts with the scene, unless the saved setting has it off.
+				Assert.True(Camera.mainCamera.GetComponent<AudioSource>().isPlaying);
+				DataHandlerScript.SetData("Music", 0);
+				PlayerPrefs.Save();
+				Host.Start(save);
+				Assert.False(Camera.mainCamera.GetComponent<AudioSource>().isPlaying);
 				Assert.Empty(Engine.Errors);
 			}
 			finally

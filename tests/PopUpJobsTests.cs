@@ -249,20 +249,25 @@ namespace Tests
 		{
 			Play.Start();
 			PlayerScript p = Play.StartRun();
-			DataHandlerScript.SetData("CostumeNoLock2", 1);
-			Ahead(p, 700);
+			Ahead(p, 1300);
 			DataHandlerScript.SetData("TotalCoinsAvailable", 1000);
 			Assert.True(Play.Until(() => Ready("SaveMeScreen"), 6));
 			int score = p.GetCurrentScoreValue();
-			Assert.InRange(score, 3000, 5999);
+			Assert.InRange(score, 6000, 9999);
 
 			TapUntil("BtnClose", "LevelUpPopUp");
-			Assert.Equal(2, Data("LevelUp"));
-			Assert.Equal((score - 3000) / 30, Data("LevelUpPercentage"));
+			Assert.Equal(3, Data("LevelUp"));
+			Assert.Equal((score - 6000) / 40, Data("LevelUpPercentage"));
 			Assert.Equal(2, Data("NoofPowerUp1"));
-			Assert.Equal(0, Data("CostumeNoLock2"));
-			Assert.Equal("You have Unlocked the Ninja Costume", Text("RewardTxt"));
-			Assert.Equal("2", Text("LevelUpTxt"));
+			Assert.Equal("You have Unlocked the Genie Costume", Text("RewardTxt"));
+			Assert.Equal("3", Text("LevelUpTxt"));
+
+			// The costumes won are the shop's: the ninja and the genie can be chosen, the mermaid is still for sale.
+			TapUntil("SkipBtn", "ScorePopUpAdv");
+			TapUntil("BtnShop", "ShopCostumes");
+			Assert.True(Host.Find("BtnSelectNinja").activeInHierarchy && Host.Find("BtnSelectGenie").activeInHierarchy);
+			Assert.True(Host.Find("BtnBuyMermaid").activeInHierarchy);
+			Assert.False(Host.Find("BtnSelectMermaid").activeInHierarchy);
 			Assert.Empty(Engine.Errors);
 		}
 

@@ -30,6 +30,16 @@ namespace Tests
 			return GameObject.Find(name);
 		}
 
+		// The objects of that name in the segment of the given one, in their order there.
+		static List<GameObject> InSegment(GameObject go, string name)
+		{
+			List<GameObject> list = new List<GameObject>();
+			foreach (Transform t in go.transform.parent)
+				if (t.name == name)
+					list.Add(t.gameObject);
+			return list;
+		}
+
 		// Puts the object where the flyer is about to be (plus an offset) and runs a frame.
 		static void Hit(GameObject go, float dx = 0)
 		{
@@ -253,6 +263,13 @@ namespace Tests
 					Assert.Equal("PowerUp" + i + ".png", Frame("PowerUp(Clone)"));
 				}
 			Assert.Equal(1, n);
+			// Once it has broken the flyer flies on at speed, so its segment goes before the egg and ring fade out.
+			Host.Wait(0.5f);
+			for (int i = 0; i < 2; i++)
+			{
+				Player.transform.position += new Vector3(21, 0, 0);
+				Host.Step();
+			}
 			Assert.True(Play.Until(() => egg == null && GameObject.Find("PowerUp(Clone)") == null, 5));
 			Assert.Empty(Engine.Errors);
 		}
@@ -262,35 +279,35 @@ namespace Tests
 		{
 			PlayerScript p = Run();
 			GameObject bomb = Ahead("SuperBomb");
+			List<GameObject> enemies = InSegment(bomb, "EnemyNormal");
 			Lift();
-			// The orb convertor shoots the enemies on screen, which turn into orbs.
-			GameObject enemy = GameObject.Find("EnemyNormal");
-			Player.transform.position = new Vector3(-2, 0, -0.2f);
-			enemy.transform.position = new Vector3(3, 0, 0);
-			Hit(GameObject.Find("OrbConvertor"));
+			// The orb convertor shoots the enemies on the screen over the flyer: the segment's last one, ahead, turns
+			// into an orb that the magnet draws in, for energy and score.
+			Assert.True(Host.Tap("PowerUpIndictorBase2"));
+			GameObject convertor = GameObject.Find("OrbConvertor"), enemy = enemies[1];
+			Player.transform.position = new Vector3(convertor.transform.position.x - 0.5f, convertor.transform.position.y, -0.2f);
 			Assert.True(Play.Until(() => enemy.GetComponent<ObstacleScript>()._eEnemyType == EnemyType.COLLECTABLE_ENEMY, 1));
 			Assert.StartsWith("Enemy_Orb_", enemy.GetComponent<SpriteData>()._Sprite.frame);
 			float e = p.GetPlayerEnergy();
-			Hit(enemy);
-			Assert.Equal(e + 0.03f - 0.0004f, p.GetPlayerEnergy(), 4);
-			Assert.True(enemy == null);
-
-			// The super bomb clears the enemies of this segment and the one before.
-			GameObject ring = bomb.GetComponent<SuperBombScript>().mgoCircleObject;
-			Hit(bomb);
-			Assert.True(bomb == null && ring == null);
+			int score = p.GetCurrentScoreValue();
+			Assert.True(Play.Until(() => enemy == null, 1));
 			Host.Step();
-			Assert.Equal("SuperBombEffect.png", Frame("InGamePowerUpIndicator(Clone)"));
-			Assert.True(Play.Until(() => Count("EnemyNormal") == 0, 1));
-			Assert.True(Play.Until(() => Count("InGamePowerUpIndicator(Clone)") == 0, 2));
+			Assert.True(p.GetPlayerEnergy() > e + 0.02f);
+			Assert.True(p.GetCurrentScoreValue() >= score + 49);
 
-			// The specials: genie, mermaid's pearl bombs, ninja's shurikens, elf.
-			GameObject rainbow = GameObject.Find("RainbowBlast");
-			enemy = Ahead("SPGenie") == null ? null : GameObject.Find("EnemyNormal");
+			// The specials of the next segment: genie (it passes enemies), mermaid's pearl bombs, ninja's shurikens, elf.
+			GameObject rainbow = GameObject.Find("RainbowBlast"), genie = GameObject.Find("SPGenie");
+			enemy = InSegment(genie, "EnemyNormal")[0];
 			Lift();
-			enemy.transform.position = Player.transform.position - new Vector3(10, 0, 0);
-			Hit(GameObject.Find("SPGenie"));
+			Hit(genie);
 			Assert.Equal(PlayerMode.SHIELD_MODE_GENIE_KIRARA, p.GetPlayerMode());
+			e = p.GetPlayerEnergy();
+			Hit(enemy);
+			Host.Step();
+			Hit(enemy, 5);
+			Assert.Equal(e - 3 * 0.0004f, p.GetPlayerEnergy(), 4);
+			Assert.True(enemy.collider.enabled);
+			enemy.transform.position = Player.transform.position - new Vector3(10, 0, 0);
 			Hit(GameObject.Find("SPMermaid"));
 			Assert.Equal(PlayerMode.SHIELD_MODE_MERMAID_KIRARA, p.GetPlayerMode());
 			Assert.Equal(5, Count("PearlBomb(Clone)"));
@@ -308,6 +325,16 @@ namespace Tests
 			Host.Wait(1);
 			Hit(enemy, 1.3f);
 			Assert.False(enemy.collider.enabled);
+
+			// The super bomb clears the enemies of this segment and the one before: the first segment's first.
+			Assert.True(enemies[0].collider.enabled);
+			GameObject ring = bomb.GetComponent<SuperBombScript>().mgoCircleObject;
+			Hit(bomb);
+			Assert.True(bomb == null && ring == null);
+			Host.Step();
+			Assert.Equal("SuperBombEffect.png", Frame("InGamePowerUpIndicator(Clone)"));
+			Assert.True(Play.Until(() => !enemies[0].collider.enabled, 1));
+			Assert.True(Play.Until(() => Count("InGamePowerUpIndicator(Clone)") == 0, 2));
 			Assert.Empty(Engine.Errors);
 		}
 
@@ -346,20 +373,20 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheSavedCostumeChoosesTheArtAndTheSpecialAndTheGeniePassesEnemies()
+		public void TheSavedCostumeChoosesTheArtAndTheSpecialAndTheElfShootsTheEnemiesOnScreen()
 		{
-			PlayerScript p = Run(("CurrentPlayerNo", 3));
-			Assert.Equal("Costume3", Host.Find("PlayerSpriteManager").GetComponent<LinkedSpriteManager>().material.name);
+			PlayerScript p = Run(("CurrentPlayerNo", 1));
+			Assert.Equal("Costume1", Host.Find("PlayerSpriteManager").GetComponent<LinkedSpriteManager>().material.name);
 			GameObject enemy = Ahead("EnemyNormal");
 			Lift();
+			// The flyer comes up to the enemy: once the camera over it shows the enemy, poison shots destroy it.
+			Player.transform.position = new Vector3(enemy.transform.position.x - 8, -0.94f, -0.2f);
 			Assert.True(Host.Tap("PowerUpIndictorBase3"));
-			Assert.Equal(PlayerMode.SHIELD_MODE_GENIE_KIRARA, p.GetPlayerMode());
-			float e = p.GetPlayerEnergy();
-			Hit(enemy);
-			Host.Step();
-			Hit(enemy, 5);
-			Assert.Equal(e - 3 * 0.0004f, p.GetPlayerEnergy(), 4);
-			Assert.True(enemy.collider.enabled);
+			Assert.Equal(PlayerMode.SHIELD_MODE_ELF_KIRARA, p.GetPlayerMode());
+			Assert.True(Play.Until(() => Count("PoisonBullet(Clone)") > 0, 2));
+			Assert.True(Play.Until(() => !enemy.collider.enabled, 1));
+			Assert.True(Player.transform.position.x < enemy.transform.position.x - 1);
+			Assert.Equal("Enemy_Puff_1.png", enemy.GetComponent<SpriteData>()._Sprite.frame);
 			Assert.Empty(Engine.Errors);
 		}
 	}

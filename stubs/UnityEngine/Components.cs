@@ -154,6 +154,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
+		// As in Unity, the clip plays when the object first runs a frame.
+		public bool playOnAwake = true;
+		internal bool awoken;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
