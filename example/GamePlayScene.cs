@@ -250,7 +250,7 @@ public static class GamePlayScene
 		ScorePopUpScript scorePop = SceneKit.Page<ScorePopUpScript>("ScorePopUpAdv", null, Vector3.zero);
 		scorePop._audBtnClick = SceneKit.Clip();
 		scorePop._audPopUp = SceneKit.Clip();
-		scorePop.textureTips = Textures(9);
+		scorePop.textureTips = SceneKit.Textures(SceneKit.Seq("Tip", 1, 9, ""));
 		Transform t = scorePop.transform;
 		SceneKit.Label("LblTotalScore", t, new Vector3(0, 2, 0), "0");
 		SceneKit.Label("LblCoinsTaken", t, new Vector3(0, 1, 0), "0");
@@ -261,7 +261,9 @@ public static class GamePlayScene
 		SceneKit.Button("BtnMission", t, new Vector3(3, -3, 0), 1.2f, 0.8f);
 
 		LevelUpScript levelUp = SceneKit.Page<LevelUpScript>("LevelUpPopUp", null, Vector3.zero);
-		levelUp.textureRewards = Textures(9);
+		// Pictures by reward number less one: the four costumes (as CurrentPlayerNo), coins, the four power-ups.
+		levelUp.textureRewards = SceneKit.Textures("RewardElf", "RewardNinja", "RewardGenie", "RewardMermaid", "RewardCoins",
+			"RewardPowerUp1", "RewardPowerUp2", "RewardPowerUp3", "RewardPowerUp4");
 		GameObject reward = SceneKit.Make("RewardImage", levelUp.transform, new Vector3(0, 0.5f, 0));
 		reward.AddComponent<GUITexture>();
 		SceneKit.Text3D("RewardTxt", reward.transform, new Vector3(0, -1, 0));
@@ -443,14 +445,6 @@ public static class GamePlayScene
 		for (int i = 0; i < count; i++)
 			clips[i] = SceneKit.Clip();
 		return clips;
-	}
-
-	static Texture2D[] Textures(int count)
-	{
-		Texture2D[] textures = new Texture2D[count];
-		for (int i = 0; i < count; i++)
-			textures[i] = SceneKit.Tex();
-		return textures;
 	}
 
 	static GameObject Prefab(GameObject root)

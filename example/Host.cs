@@ -131,7 +131,8 @@ public static class Host
 		return null;
 	}
 
-	// "NAME active=True pos=(x, y, z) text=..." or "NAME not found".
+	// "NAME active=True pos=(x, y, z) material=... texture=... text=..." or "NAME not found": the art is its renderer's
+	// material and the texture shown (its GUITexture's, else the material's), where they have a name.
 	public static string Show(string name)
 	{
 		GameObject go = Find(name);
@@ -139,6 +140,14 @@ public static class Host
 			return name + " not found";
 		Vector3 p = go.transform.position;
 		string s = name + " active=" + go.activeInHierarchy + " pos=(" + F(p.x) + ", " + F(p.y) + ", " + F(p.z) + ")";
+		Renderer renderer = go.GetComponent<Renderer>();
+		Material material = renderer == null ? null : renderer.sharedMaterial;
+		if (material != null && !string.IsNullOrEmpty(material.name))
+			s += " material=" + material.name;
+		GUITexture gui = go.GetComponent<GUITexture>();
+		Texture texture = gui != null ? gui.texture : material == null ? null : material.mainTexture;
+		if (texture != null && !string.IsNullOrEmpty(texture.name))
+			s += " texture=" + texture.name;
 		string text = Text(go);
 		if (text != null)
 			s += " text=" + text;

@@ -176,12 +176,12 @@ public static class MenuScenes
 		ScreenManager manager = SceneKit.Manager("OptionScreenManager", root.transform, Vector3.zero, gui.gameObject, story.gameObject);
 
 		GameObject page = SceneKit.Quad("StoryPage", root.transform, new Vector3(0, 0, -1));
-		page.AddComponent<StoryChangeScript>()._texStory = new Texture2D[] { SceneKit.Tex(), SceneKit.Tex(), SceneKit.Tex(), SceneKit.Tex() };
+		page.AddComponent<StoryChangeScript>()._texStory = SceneKit.Textures(SceneKit.Seq("StoryPage", 1, 4, ""));
 		page.SetActive(false);
 
 		GameObject panel = SceneKit.Quad("OptionMenu", root.transform, new Vector3(2, 0, 0));
 		OptionMenuScript menu = panel.AddComponent<OptionMenuScript>();
-		menu._texOptionText = new Texture2D[] { SceneKit.Tex(), SceneKit.Tex() };
+		menu._texOptionText = SceneKit.Textures("ControlsText", "CreditsText");
 		menu._goStoryScreen = page;
 		menu._goOptionScreenManager = manager.gameObject;
 		return root;

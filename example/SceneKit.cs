@@ -164,6 +164,18 @@ public static class SceneKit
 		return new Texture2D(4, 4);
 	}
 
+	// Blank textures named for the art they stand for.
+	public static Texture2D[] Textures(params string[] names)
+	{
+		Texture2D[] textures = new Texture2D[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			textures[i] = Tex();
+			textures[i].name = names[i];
+		}
+		return textures;
+	}
+
 	public static AudioClip Clip()
 	{
 		return new AudioClip();

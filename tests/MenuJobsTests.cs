@@ -17,9 +17,10 @@ namespace Tests
 			return Host.Find(name).GetComponent<GUIItem>()._bActive;
 		}
 
-		static Texture Shown(string name)
+		// What `show` prints of the object, with the name of the art it shows.
+		static string Shown(string name)
 		{
-			return Host.Find(name).renderer.material.mainTexture;
+			return Host.Show(name);
 		}
 
 		static void OpenOptions()
@@ -129,20 +130,18 @@ namespace Tests
 			Assert.True(Host.Tap("BtnSoundOff"));
 			Assert.Equal(0, DataHandlerScript.GetDataInt("Sfx"));
 
-			OptionMenuScript panel = Host.Find("OptionMenu").GetComponent<OptionMenuScript>();
 			Assert.True(Host.Tap("BtnCredits"));
-			Assert.Same(panel._texOptionText[1], Shown("OptionMenu"));
+			Assert.Contains("texture=CreditsText", Shown("OptionMenu"));
 			Assert.True(Host.Tap("BtnControls"));
-			Assert.Same(panel._texOptionText[0], Shown("OptionMenu"));
+			Assert.Contains("texture=ControlsText", Shown("OptionMenu"));
 
-			Texture[] pages = Host.Find("StoryPage").GetComponent<StoryChangeScript>()._texStory;
 			Assert.True(Host.Tap("BtnStory"));
 			Assert.True(Play.Until(() => Ready("StoryGUI"), 3));
 			Assert.True(Host.Find("StoryPage").activeInHierarchy);
-			Assert.Same(pages[0], Shown("StoryPage"));
+			Assert.Contains("texture=StoryPage1", Shown("StoryPage"));
 			Host.Down();
 			Host.Up();
-			Assert.Same(pages[1], Shown("StoryPage"));
+			Assert.Contains("texture=StoryPage2", Shown("StoryPage"));
 
 			Assert.True(Host.Tap("BackBtn"));
 			Assert.True(Play.Until(() => Ready("OptionGUI"), 3));
@@ -170,7 +169,6 @@ namespace Tests
 			Assert.Equal(1, DataHandlerScript.GetDataInt("Music"));
 
 			// Taps past the last page keep it; Escape leaves; the story opens again on page one.
-			Texture[] pages = Host.Find("StoryPage").GetComponent<StoryChangeScript>()._texStory;
 			Assert.True(Host.Tap("BtnStory"));
 			Assert.True(Play.Until(() => Ready("StoryGUI"), 3));
 			for (int i = 0; i < 5; i++)
@@ -178,12 +176,12 @@ namespace Tests
 				Host.Down();
 				Host.Up();
 			}
-			Assert.Same(pages[3], Shown("StoryPage"));
+			Assert.Contains("texture=StoryPage4", Shown("StoryPage"));
 			Host.Key(KeyCode.Escape);
 			Assert.True(Play.Until(() => Ready("OptionGUI"), 3));
 			Assert.False(Host.Find("StoryPage").activeInHierarchy);
 			Assert.True(Host.Tap("BtnStory"));
-			Assert.Same(pages[0], Shown("StoryPage"));
+			Assert.Contains("texture=StoryPage1", Shown("StoryPage"));
 			Assert.Empty(Engine.Errors);
 		}
 

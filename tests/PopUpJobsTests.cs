@@ -171,6 +171,7 @@ namespace Tests
 			Assert.Equal(score, Data("HighScore"));
 			Assert.Equal(score / 100, Data("TotalCoinsAvailable"));
 			Assert.Contains("Send_Score " + score, NativePlatform.requests);
+			Assert.Matches("texture=Tip[1-9]$", Host.Show("ImgTips"));
 
 			TapUntil("BtnMission", "MissionPopup");
 			TapUntil("BtnPlay", "ScorePopUpAdv");
@@ -198,7 +199,7 @@ namespace Tests
 			EnterHole(p);
 			PlayerScript next = Launched(p);
 			Assert.Equal(1, Data("CurrentStage"));
-			Assert.Equal("Stage1", GameObject.Find("ObstaclesSpriteManager").GetComponent<LinkedSpriteManager>().material.name);
+			Assert.Contains("material=Stage1", Host.Show("ObstaclesSpriteManager"));
 			Assert.True(Data("CurrentScore") > 0);
 			Assert.True(next.GetCurrentScoreValue() >= Data("CurrentScore"));
 			Assert.Empty(Engine.Errors);
@@ -260,6 +261,7 @@ namespace Tests
 			Assert.Equal((score - 6000) / 40, Data("LevelUpPercentage"));
 			Assert.Equal(2, Data("NoofPowerUp1"));
 			Assert.Equal("You have Unlocked the Genie Costume", Text("RewardTxt"));
+			Assert.Contains("texture=RewardGenie", Host.Show("RewardImage"));
 			Assert.Equal("3", Text("LevelUpTxt"));
 
 			// The costumes won are the shop's: the ninja and the genie can be chosen, the mermaid is still for sale.
@@ -280,7 +282,7 @@ namespace Tests
 			EnterHole(p);
 			Launched(p);
 			Assert.Equal(0, Data("CurrentStage"));
-			Assert.Equal("Stage0", GameObject.Find("ObstaclesSpriteManager").GetComponent<LinkedSpriteManager>().material.name);
+			Assert.Contains("material=Stage0", Host.Show("ObstaclesSpriteManager"));
 			Assert.Empty(Engine.Errors);
 		}
 	}

@@ -376,7 +376,7 @@ namespace Tests
 		public void TheSavedCostumeChoosesTheArtAndTheSpecialAndTheElfShootsTheEnemiesOnScreen()
 		{
 			PlayerScript p = Run(("CurrentPlayerNo", 1));
-			Assert.Equal("Costume1", Host.Find("PlayerSpriteManager").GetComponent<LinkedSpriteManager>().material.name);
+			Assert.Contains("material=Costume1", Host.Show("PlayerSpriteManager"));
 			GameObject enemy = Ahead("EnemyNormal");
 			Lift();
 			// The flyer comes up to the enemy: once the camera over it shows the enemy, poison shots destroy it.
