@@ -660,7 +660,7 @@ public class GameMenuScript : MonoBehaviour {
                 {
 
                     case 1:
-                        iReward = 6;
+                        iReward = 1;
                         iAmount = 1;
                         break;
                     case 2:

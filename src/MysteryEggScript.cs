@@ -121,6 +121,7 @@ public class MysteryEggScript : MonoBehaviour {
 		UnityEngine.Object.Destroy(mgoCircleObject);
 		UnityEngine.Object.Destroy(gameObject);
 		UnityEngine.Object.Destroy(mActionSet1);
+		UnityEngine.Object.Destroy(mActionSet2);
 	}
 	
 	public void  DestroyCircle()

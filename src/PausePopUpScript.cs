@@ -10,7 +10,7 @@ public class PausePopUpScript : GUIItemsManager
 	public AudioClip _audPopUp;
 	/// <summary>
 	/// Set only after the entry animation finishes, so Escape cannot resume before the pop-up is
-	/// fully shown.
+	/// fully shown. Home and Restart clear it, so Escape cannot replace their callback.
 	/// </summary>
 	private bool isCalled = false;
 	// Use this for initialization
@@ -36,6 +36,7 @@ public class PausePopUpScript : GUIItemsManager
 				if(DataHandlerScript.GetDataInt("Sfx") == 1)
 				AudioSource.PlayClipAtPoint(_audBtnClick, Camera.mainCamera.transform.position);
 
+				isCalled = false;
 				// The callback is chosen before the screen closes because OnExitAnimationCompleted
 				// runs it once the exit animation ends.
 				callBack = new callBackDelegate(OnHomeBtnClick);
@@ -57,6 +58,7 @@ public class PausePopUpScript : GUIItemsManager
 				if(DataHandlerScript.GetDataInt("Sfx") == 1)
 					AudioSource.PlayClipAtPoint(_audBtnClick, Camera.mainCamera.transform.position);
 
+				isCalled = false;
 				callBack = new callBackDelegate(OnRestartBtnClick);
 				_screenManager.closeScreenManager();
 			}

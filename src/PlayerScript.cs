@@ -225,9 +225,9 @@ public class PlayerScript : MonoBehaviour {
 			
 		// The bar fills from distance in thousands of units plus orbs in hundreds, over a divisor
 		// that shrinks as the multiplier grows. With multiplier 1 and upgrader 0.5, 500 units and
-		// 50 orbs give (0.5+0.5)/1.5 ≈ 0.67. If multiplier times upgrader reaches 2 the divisor is
-		// zero or negative.
-		float fValue = (fDistance+fPlayerOrbs)/(2.0f - miStarMultiplierValue * mfStarMultiplierUpgraderValue);
+		// 50 orbs give (0.5+0.5)/1.5 ≈ 0.67. The divisor stops at the upgrader value, so a
+		// multiplier times upgrader of 2 or more does not divide by zero or a negative.
+		float fValue = (fDistance+fPlayerOrbs)/Mathf.Max(2.0f - miStarMultiplierValue * mfStarMultiplierUpgraderValue, mfStarMultiplierUpgraderValue);
 		
 		_goStarMultiplier.GetComponent<ProgrssbarScript>()._Completion = fValue;
 

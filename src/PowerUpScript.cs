@@ -231,8 +231,12 @@ public class PowerUpScript : MonoBehaviour {
 			}
 		}
 		
-		// Only the most recent egg is tracked. Update fades it out over 3 seconds and then
-		// destroys it.
+		// Only the most recent egg is tracked, so one still fading is removed first. Update fades
+		// it out over 3 seconds and then destroys it.
+		if(mgoPowerUp != null)
+		{
+			DestroyPowerUp();
+		}
 		mgoPowerUp = Instantiate(_goPowerUpPrefab,Position,Quaternion.identity) as GameObject;
 		SpriteData goLBCSD = mgoPowerUp.GetComponent<SpriteData>();
 		goLBCSD._SpriteManager = (LinkedSpriteManager)_goPowerUpSpriteManager.GetComponent<LinkedSpriteManager>();
@@ -418,6 +422,11 @@ public class PowerUpScript : MonoBehaviour {
 				{
 					patternNo = 2;
 				}
+				// Stops before the second pass if the previous pattern slot is empty.
+				if(mgoPattern[patternNo] == null)
+				{
+					break;
+				}
 			}
 			
 			#endregion
@@ -458,8 +467,12 @@ public class PowerUpScript : MonoBehaviour {
 			mfPowerUpTimer = 0;
 			
 			// Leaves any timed mode, whether a shield or the magnet, and returns the player to
-			// normal mode.
-			_goPlayer.GetComponent<PlayerScript>().SetPlayerMode(PlayerMode.NORMAL_MODE);
+			// normal mode, unless a rainbow blast (type 2) ended it: its shield lasts until its
+			// indicator is deleted.
+			if(miPowerUpType != 2)
+			{
+				_goPlayer.GetComponent<PlayerScript>().SetPlayerMode(PlayerMode.NORMAL_MODE);
+			}
 			
 			mgoPowerUpIndicator.GetComponent<SpriteData>().setVisible(false);
 			
@@ -825,7 +838,7 @@ public class PowerUpScript : MonoBehaviour {
 		}
 		
 		// Zeroing the timer sends the next frame through the expiry branch if a timed power-up is
-		// still flagged on.
+		// still flagged on; that branch leaves the rainbow shield set below.
 		mfPowerUpTimer = 0;
 		_goScreenEffect.GetComponent<ScreenEffectScript>().ScreenEffect(240,90,160);
 		

@@ -33,6 +33,8 @@ public class ProgrssbarScript : MonoBehaviour {
 		// if no anchor is provided, use this object's own transform
 		if(_AnchorObjectTransform == null)
 			_AnchorObjectTransform = gameObject.transform;
+		// Only the filled axis is changed; the others keep the anchor's own scale.
+		mvAnchorScale = _AnchorObjectTransform.localScale;
 	}
 	
 	public void setCompletion(float completion)

@@ -194,6 +194,10 @@ public class ShopCostumesScript : ScrollAndPaging
 			}
 			else if(item.name == "BtnSelectMermaid")
 			{
+				if(DataHandlerScript.GetDataInt("Sfx") == 1)
+				{
+					AudioSource.PlayClipAtPoint(_audBtnClick, Vector3.zero);
+				}
 				setTabButtonActive(0, false);
 				setTabButtonActive(1, false);
 				setTabButtonActive(2, false);	

@@ -163,4 +163,19 @@ public class GuiTests
 		Tap(Item(manager, 0, "Btn1"));
 		Assert.Equal(new[] { "A tap Btn1" }, Log);
 	}
+
+	[Fact]
+	public void ProgressBarScalesOnlyItsFilledAxis()
+	{
+		Engine.Clear();
+		GameObject bar = new GameObject("Bar");
+		bar.AddComponent<MeshRenderer>().material = new Material();
+		bar.transform.localScale = new Vector3(3, 0.5f, 1);
+		ProgrssbarScript script = bar.AddComponent<ProgrssbarScript>();
+		Engine.Step(0.05f);
+		script._Completion = 0.25f;
+		Engine.Step(0.05f);
+		Assert.Equal(new Vector3(0.25f, 0.5f, 1), bar.transform.localScale);
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -149,8 +149,8 @@ namespace Tests
 			TapUntil("BtnClose", "LevelUpPopUp");
 			Assert.Equal(1, Data("LevelUp"));
 			Assert.Equal((score - 1000) / 20, Data("LevelUpPercentage"));
-			Assert.Equal(2, Data("NoofPowerUp1"));
-			Assert.Equal("You have have been rewarded 1 PowerUp", Text("RewardTxt"));
+			Assert.Equal(1, Data("BuyBtnCostumes1"));
+			Assert.Equal("You have Unlocked the Elf Costume", Text("RewardTxt"));
 			Assert.Equal("1", Text("LevelUpTxt"));
 
 			TapUntil("SkipBtn", "ScorePopUpAdv");
@@ -259,15 +259,15 @@ namespace Tests
 			TapUntil("BtnClose", "LevelUpPopUp");
 			Assert.Equal(3, Data("LevelUp"));
 			Assert.Equal((score - 6000) / 40, Data("LevelUpPercentage"));
-			Assert.Equal(2, Data("NoofPowerUp1"));
+			Assert.Equal(1, Data("NoofPowerUp1"));
 			Assert.Equal("You have Unlocked the Genie Costume", Text("RewardTxt"));
 			Assert.Contains("texture=RewardGenie", Host.Show("RewardImage"));
 			Assert.Equal("3", Text("LevelUpTxt"));
 
-			// The costumes won are the shop's: the ninja and the genie can be chosen, the mermaid is still for sale.
+			// The costumes won are the shop's: the elf, the ninja and the genie can be chosen, the mermaid is still for sale.
 			TapUntil("SkipBtn", "ScorePopUpAdv");
 			TapUntil("BtnShop", "ShopCostumes");
-			Assert.True(Host.Find("BtnSelectNinja").activeInHierarchy && Host.Find("BtnSelectGenie").activeInHierarchy);
+			Assert.True(Host.Find("BtnSelectElf").activeInHierarchy && Host.Find("BtnSelectNinja").activeInHierarchy && Host.Find("BtnSelectGenie").activeInHierarchy);
 			Assert.True(Host.Find("BtnBuyMermaid").activeInHierarchy);
 			Assert.False(Host.Find("BtnSelectMermaid").activeInHierarchy);
 			Assert.Empty(Engine.Errors);

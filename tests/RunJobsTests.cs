@@ -142,6 +142,13 @@ namespace Tests
 			Assert.True(p.GetCurrentScoreValue() > 30000);
 			Assert.Contains("Send_Achievement explorer1", NativePlatform.requests);
 			Assert.Equal(1, DataHandlerScript.GetDataInt("Achievement18"));
+
+			// A multiplier that takes the bar's divisor to zero (200 with the first upgrader, 0.01): the score still rises.
+			p.SetStarMultiplierValue(200 - p.GetMultiplierValue());
+			score = p.GetCurrentScoreValue();
+			Player.transform.position += new Vector3(20, 0, 0);
+			Host.Steps(2);
+			Assert.True(p.GetCurrentScoreValue() > score);
 			Assert.Empty(Engine.Errors);
 		}
 
@@ -278,6 +285,10 @@ namespace Tests
 		public void PickupsSuperBombRainbowBlastOrbConvertorAndTheFourSpecials()
 		{
 			PlayerScript p = Run();
+			// The orb convertor taken in the run's first segment, with no segment before it.
+			GameObject.Find("PowerUpManager").GetComponent<PowerUpScript>().OrbConvertor();
+			Host.Step();
+			Assert.Empty(Engine.Errors);
 			GameObject bomb = Ahead("SuperBomb");
 			List<GameObject> enemies = InSegment(bomb, "EnemyNormal");
 			Lift();
@@ -319,10 +330,12 @@ namespace Tests
 			Hit(GameObject.Find("SPElf"));
 			Assert.Equal(PlayerMode.SHIELD_MODE_ELF_KIRARA, p.GetPlayerMode());
 
-			// The rainbow blast: a ring around the flyer that destroys the enemies it touches.
+			// The rainbow blast: a ring around the flyer that destroys the enemies it touches; it ends the elf's timed
+			// shield and keeps its own.
 			Hit(rainbow);
 			Assert.Equal(PlayerMode.SHIELD_MODE_SUPER_KIRARA, p.GetPlayerMode());
 			Host.Wait(1);
+			Assert.Equal(PlayerMode.SHIELD_MODE_SUPER_KIRARA, p.GetPlayerMode());
 			Hit(enemy, 1.3f);
 			Assert.False(enemy.collider.enabled);
 

@@ -195,7 +195,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheChosenGeniesTabIsActiveOnReopening()
+		public void TheChosenGeniesAndMermaidsTabsAreActiveOnReopening()
 		{
 			Play.Start();
 			DataHandlerScript.SetData("BuyBtnCostumes3", 1);
@@ -209,6 +209,13 @@ namespace Tests
 			Assert.True(Locked("BtnSelectGenie"));
 			Assert.False(Locked("BtnSelectMermaid"));
 			Assert.False(Locked("BtnSelectSuperKirara"));
+
+			Host.Swipe(-8);
+			Assert.True(Host.Tap("BtnSelectMermaid"));
+			Assert.Equal(4, DataHandlerScript.GetDataInt("CurrentPlayerNo"));
+			ReopenShop();
+			Assert.True(Locked("BtnSelectMermaid"));
+			Assert.False(Locked("BtnSelectGenie"));
 			Assert.Empty(Engine.Errors);
 		}
 	}
