@@ -134,8 +134,7 @@ public class GameMenuScript : MonoBehaviour {
     /// </summary>
     public void OnSaveMeClose()
     {
-        int iScore = _goPlayer.GetComponent<PlayerScript>().GetCurrentScoreValue();
-        SetLevelUp(iScore);
+        SetLevelUp(_goPlayer.GetComponent<PlayerScript>().GetCurrentScoreValue());
     }
 
     /// <summary>
@@ -405,7 +404,7 @@ public class GameMenuScript : MonoBehaviour {
 
         // A number is always passed in, so this shows the multiplier; the label starts out empty
         // until the first call.
-        mlblMultiplierValue.setString(string.Empty + val.ToString());
+        mlblMultiplierValue.setString(val.ToString());
     }
 
     /// <summary>

@@ -11,8 +11,7 @@ public class GamePlayHandlerScript : MonoBehaviour
 		{
 			if(child.gameObject.name == "Bg2Camera")
 			{
-				GameObject g = child.gameObject;
-				g.SetActive(false);
+				child.gameObject.SetActive(false);
 			}
 		}
 	}

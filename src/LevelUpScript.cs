@@ -101,13 +101,11 @@ public class LevelUpScript : GUIItemsManager {
                 {
                     if (reward.gameObject.name == "RewardTxt")
                     {
-                        GameObject goRewardTxt = reward.gameObject;
-                        goRewardTxt.GetComponent<TextMesh>().text = txtReward;
+                        reward.gameObject.GetComponent<TextMesh>().text = txtReward;
                     }
                     if (reward.gameObject.name == "LevelUpTxt")
                     {
-                        GameObject goLevelUpTxt = reward.gameObject;
-                        goLevelUpTxt.GetComponent<GUIText>().text = iLevelUpNo.ToString();
+                        reward.gameObject.GetComponent<GUIText>().text = iLevelUpNo.ToString();
                     }
                 }
             }

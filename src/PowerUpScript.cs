@@ -239,8 +239,8 @@ public class PowerUpScript : MonoBehaviour {
 		}
 		mgoPowerUp = Instantiate(_goPowerUpPrefab,Position,Quaternion.identity) as GameObject;
 		SpriteData goLBCSD = mgoPowerUp.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = (LinkedSpriteManager)_goPowerUpSpriteManager.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goPowerUpSpriteManager.GetComponent<SpriteAtlasDataHandler>();
+		goLBCSD._SpriteManager = _goPowerUpSpriteManager.GetComponent<LinkedSpriteManager>();
+		goLBCSD._SpriteAtlasDataHandler = _goPowerUpSpriteManager.GetComponent<SpriteAtlasDataHandler>();
 		
 		// The int overload excludes the upper bound, so ch is 1 to 4, one value for each power-up
 		// type.
@@ -741,8 +741,8 @@ public class PowerUpScript : MonoBehaviour {
 		
 		mgoOrbConvertorBullet = (GameObject)Instantiate(_goOrbConvertorBulletPrefab,_goPlayer.transform.position,Quaternion.identity);
 		SpriteData goLBCSD = mgoOrbConvertorBullet.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = (LinkedSpriteManager)_goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
 		mgoOrbConvertorBullet.GetComponent<OrbBulletScript>().ShootBullet(EnemyObj.transform.position);			
 	}	
@@ -759,8 +759,8 @@ public class PowerUpScript : MonoBehaviour {
 		
 		mgoPoisonBullet = (GameObject)Instantiate(_goPoisonBulletPrefab,_goPlayer.transform.position,Quaternion.identity);
 		SpriteData goLBCSD = mgoPoisonBullet.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = (LinkedSpriteManager)_goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
 		mgoPoisonBullet.GetComponent<PoisonBulletScript>().ShootBullet(EnemyObj.transform.position);			
 	}
@@ -800,8 +800,8 @@ public class PowerUpScript : MonoBehaviour {
 		
 		mgoPlayerInGamePowerIndicator = (GameObject)Instantiate(_goPlayerInGamePowerIndicatorPrefab,_goPlayer.transform.position,Quaternion.identity);
 		SpriteData goLBCSD = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = (LinkedSpriteManager)_goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
 		goLBCSD._SpriteFrameName = "SuperBombEffect.png";
 
@@ -852,8 +852,8 @@ public class PowerUpScript : MonoBehaviour {
 		
 		mgoPlayerInGamePowerIndicator = (GameObject)Instantiate(_goPlayerInGamePowerIndicatorPrefab,_goPlayer.transform.position,Quaternion.identity);
 		SpriteData goLBCSD = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = (LinkedSpriteManager)_goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
 		goLBCSD._SpriteFrameName = "RainbowShieldEffect.png";
 		
@@ -894,8 +894,8 @@ public class PowerUpScript : MonoBehaviour {
 		
 		mgoPlayerInGamePowerIndicator = (GameObject)Instantiate(_goPlayerInGamePowerIndicatorPrefab,_goPlayer.transform.position,Quaternion.identity);
 		SpriteData goLBCSD = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = (LinkedSpriteManager)_goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
 		goLBCSD._SpriteFrameName = "OrbConvertorEffect.png";
 
@@ -1164,8 +1164,8 @@ public class PowerUpScript : MonoBehaviour {
 			{
 				mgoPearlBomb[i] = (GameObject)Instantiate(_goPearlBombPrefab,_goPlayer.transform.position,Quaternion.identity);
 				SpriteData goLBCSD = mgoPearlBomb[i].GetComponent<SpriteData>();
-				goLBCSD._SpriteManager = (LinkedSpriteManager)_goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
-				goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
+				goLBCSD._SpriteManager = _goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
+				goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
 				goLBCSD._SpriteFrameName = "Mermaid_Bomb.png";
 				
 				float Px = _goPlayer.transform.position.x + 3 + 15*Mathf.Cos(angle*Mathf.PI/180);
@@ -1189,8 +1189,8 @@ public class PowerUpScript : MonoBehaviour {
 			{
 				mgoPearlBomb[i] = (GameObject)Instantiate(_goPearlBombPrefab,_goPlayer.transform.position,Quaternion.identity);
 				SpriteData goLBCSD = mgoPearlBomb[i].GetComponent<SpriteData>();
-				goLBCSD._SpriteManager = (LinkedSpriteManager)_goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
-				goLBCSD._SpriteAtlasDataHandler = (SpriteAtlasDataHandler)_goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
+				goLBCSD._SpriteManager = _goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
+				goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
 				goLBCSD._SpriteFrameName = "Ninja_Shuriken.png";
 								
 				// The ninja fan uses a radius of 20 instead of 15, with the same angles and the

@@ -40,8 +40,7 @@ public class SaveMeScript : GUIItemsManager
 				GameObject gotemp = childTransform.gameObject;
 				gotemp.GetComponent<GUIText>().material.color = Color.yellow;
 				GUIText gui = gotemp.GetComponent<GUIText>();
-				int totalcoin = DataHandlerScript.GetDataInt("TotalCoinsAvailable");
-				gui.text = totalcoin.ToString();
+				gui.text = DataHandlerScript.GetDataInt("TotalCoinsAvailable").ToString();
 			}
 		}
 	}

@@ -24,34 +24,26 @@ public class ShopBoostScript : GUIItemsManager
 			if(child.gameObject.name == "TxtNoofPowerUp1")
 			{
 				mlblNoofPowerUp1 = child.gameObject;
-				GUIText lbl = mlblNoofPowerUp1.GetComponent<GUIText>();
-				int val = DataHandlerScript.GetDataInt("NoofPowerUp1");
-				lbl.text =  val.ToString();
+				mlblNoofPowerUp1.GetComponent<GUIText>().text =  DataHandlerScript.GetDataInt("NoofPowerUp1").ToString();
 				// A null material makes the GUIText fall back to its font's default material.
 				mlblNoofPowerUp1.GetComponent<GUIText>().material = null;
 			}
 			else if(child.gameObject.name == "TxtNoofPowerUp2")
 			{
 				mlblNoofPowerUp2 = child.gameObject;
-				GUIText lbl = mlblNoofPowerUp2.GetComponent<GUIText>();
-				int val = DataHandlerScript.GetDataInt("NoofPowerUp2");
-				lbl.text =  val.ToString();
+				mlblNoofPowerUp2.GetComponent<GUIText>().text =  DataHandlerScript.GetDataInt("NoofPowerUp2").ToString();
 				mlblNoofPowerUp2.GetComponent<GUIText>().material = null;
 			}
 			else if(child.gameObject.name == "TxtNoofPowerUp3")
 			{
 				mlblNoofPowerUp3 = child.gameObject;
-				GUIText lbl = mlblNoofPowerUp3.GetComponent<GUIText>();
-				int val = DataHandlerScript.GetDataInt("NoofPowerUp3");
-				lbl.text =  val.ToString();
+				mlblNoofPowerUp3.GetComponent<GUIText>().text =  DataHandlerScript.GetDataInt("NoofPowerUp3").ToString();
 				mlblNoofPowerUp3.GetComponent<GUIText>().material = null;
 			}
 			else if(child.gameObject.name == "TxtNoofPowerUp4")
 			{
 				mlblNoofPowerUp4= child.gameObject;
-				GUIText lbl = mlblNoofPowerUp4.GetComponent<GUIText>();
-				int val = DataHandlerScript.GetDataInt("NoofPowerUp4");
-				lbl.text =  val.ToString();
+				mlblNoofPowerUp4.GetComponent<GUIText>().text =  DataHandlerScript.GetDataInt("NoofPowerUp4").ToString();
 				mlblNoofPowerUp4.GetComponent<GUIText>().material = null;
 			}
 		} 

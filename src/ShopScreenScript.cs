@@ -71,8 +71,7 @@ public class ShopScreenScript : GUIItemsManager
 			}
 		}
 		// The coin label is refreshed every frame so purchases in any tab show at once.
-		int iCointsAvailable = DataHandlerScript.GetDataInt("TotalCoinsAvailable");
-		mlblTotalCoins.GetComponent<GUIText>().text =  iCointsAvailable.ToString();
+		mlblTotalCoins.GetComponent<GUIText>().text =  DataHandlerScript.GetDataInt("TotalCoinsAvailable").ToString();
 	}
 
 	IEnumerator LoadSubScreen()
