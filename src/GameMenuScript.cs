@@ -518,50 +518,50 @@ public class GameMenuScript : MonoBehaviour {
             // Each level needs 10 times its next level number in score for each percent, from
             // level 0 at 10 up to level 13 at 140. From level 14 on no case matches, so the
             // divisor stays 1.
-            int iLevelUpVs = 1;
+            int iScorePerPercent = 1;
             switch (iLevelUp)
             {
                 case 0:
-                    iLevelUpVs = 10;
+                    iScorePerPercent = 10;
                     break;
                 case 1:
-                    iLevelUpVs = 20;
+                    iScorePerPercent = 20;
                     break;
                 case 2:
-                    iLevelUpVs = 30;
+                    iScorePerPercent = 30;
                     break;
                 case 3:
-                    iLevelUpVs = 40;
+                    iScorePerPercent = 40;
                     break;
                 case 4:
-                    iLevelUpVs = 50;
+                    iScorePerPercent = 50;
                     break;
                 case 5:
-                    iLevelUpVs = 60;
+                    iScorePerPercent = 60;
                     break;
                 case 6:
-                    iLevelUpVs = 70;
+                    iScorePerPercent = 70;
                     break;
                 case 7:
-                    iLevelUpVs = 80;
+                    iScorePerPercent = 80;
                     break;
                 case 8:
-                    iLevelUpVs = 90;
+                    iScorePerPercent = 90;
                     break;
                 case 9:
-                    iLevelUpVs = 100;
+                    iScorePerPercent = 100;
                     break;
                 case 10:
-                    iLevelUpVs = 110;
+                    iScorePerPercent = 110;
                     break;
                 case 11:
-                    iLevelUpVs = 120;
+                    iScorePerPercent = 120;
                     break;
                 case 12:
-                    iLevelUpVs = 130;
+                    iScorePerPercent = 130;
                     break;
                 case 13:
-                    iLevelUpVs = 140;
+                    iScorePerPercent = 140;
                     break;
                
                 
@@ -569,7 +569,7 @@ public class GameMenuScript : MonoBehaviour {
             Debug.Log("LevelUp");
             // Progress is the stored percent plus the score divided by the divisor, using integer
             // division.
-            int iPercentage = iLevelUpPercentage + iScoreVal / iLevelUpVs;
+            int iPercentage = iLevelUpPercentage + iScoreVal / iScorePerPercent;
             if (iPercentage >= 100)
             {
                 ++iLevelUp;
@@ -577,7 +577,7 @@ public class GameMenuScript : MonoBehaviour {
                 // For example, at level 0 with 50% and a score of 700, the progress is 50 + 70 =
                 // 120, so the level goes up to 1 and the score left is 700 - 1000 + 500 = 200. At
                 // level 1 that gives 200 / 20 = 10%.
-                iScoreVal = iScoreVal - iLevelUpVs * 100 + iLevelUpPercentage * iLevelUpVs;
+                iScoreVal = iScoreVal - iScorePerPercent * 100 + iLevelUpPercentage * iScorePerPercent;
                 iLevelUpPercentage = 0;
             }
             else
@@ -645,10 +645,10 @@ public class GameMenuScript : MonoBehaviour {
     public void LevelUpPopup(int iLevelUp)
     {
         // If no level was gained, the score pop-up opens directly instead of the level-up pop-up.
-        int iCountCount = iLevelUp - miPrevLevelUp;
+        int iLevelsGained = iLevelUp - miPrevLevelUp;
         int iReward = 0;
         int iAmount = 0;
-        if (iCountCount != 0)
+        if (iLevelsGained != 0)
         {
             while (miPrevLevelUp < iLevelUp)
             {

@@ -32,7 +32,7 @@ public class HomeKiraraScript : MonoBehaviour {
 		_objCScaleTo.actionWith(gameObject,new Vector3(0.8f,0.8f,1.0f),1.0f);
 		
 		CCallFunc _objCCallFunc = mActionObj.AddComponent<CCallFunc>();
-		_objCCallFunc.actionWithCallBack(RemoveActionObj);
+		_objCCallFunc.actionWithCallBack(StartBobLoop);
 		
 		CSequence _objCSequence = mActionObj.AddComponent<CSequence>();
 		_objCSequence.actionWithActions(_objCScaleTo,_objCCallFunc);
@@ -47,7 +47,7 @@ public class HomeKiraraScript : MonoBehaviour {
 	/// Makes a looping bob, up 0.8 and left 0.2 and back over 4 seconds. The loop is based on the
 	/// position at the moment this runs.
 	/// </summary>
-	public void RemoveActionObj()
+	public void StartBobLoop()
 	{
 		Destroy(mActionObj);
 		

@@ -26,22 +26,21 @@ public class MovePlayer : MonoBehaviour {
 	
 	int miAchievement4;
 	int miAchievement5;
-	int miBimbocunt;
+	int miBimboCount;
 	
 	// Use this for initialization
 	void Start () {
 		
 		miAchievement4 = DataHandlerScript.GetDataInt("Achievement4");
 		miAchievement5 = DataHandlerScript.GetDataInt("Achievement5");
-		miBimbocunt = 0;
+		miBimboCount = 0;
 		mbLaunched = false;
 		mbLoosing = false;
 		
 		_goBimbo.GetComponent<SpriteData>().runAnimationWithAnimationName("BimboAnimation");
-		foreach ( Transform GO in _goBimbo.transform)
+		foreach ( Transform child in _goBimbo.transform)
 		{
-	            GameObject goChild = GO.gameObject;
-	            goChild.GetComponent<SpriteData>().runAnimationWithAnimationName("EyeAnimation");
+	            child.gameObject.GetComponent<SpriteData>().runAnimationWithAnimationName("EyeAnimation");
 		}
 	}
 	
@@ -232,14 +231,14 @@ public class MovePlayer : MonoBehaviour {
 		// gated by its stored flag.
 		if (Pos.x == -7)
 		{
-			miBimbocunt ++;
-			if(miAchievement4 == 0 && miBimbocunt == 3)
+			miBimboCount ++;
+			if(miAchievement4 == 0 && miBimboCount == 3)
 			{
 				miAchievement4 = 1;
 				DataHandlerScript.SetData ("Achievement4", 1);
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement, "nicebimbo1", null);
 			}
-			if (miAchievement5 == 0 && miBimbocunt == 6)
+			if (miAchievement5 == 0 && miBimboCount == 6)
 			{
 				miAchievement5 = 1;
 				DataHandlerScript.SetData ("Achievement5", 1);

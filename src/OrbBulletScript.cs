@@ -33,12 +33,12 @@ public class OrbBulletScript : MonoBehaviour {
 		ToPos.x = gameObject.transform.position.x + 100*lfXDiff/lfDist;
 		ToPos.y = gameObject.transform.position.y + 100*lfYDiff/lfDist;
 		
-		float gfDist = Vector3.Distance(ToPos, gameObject.transform.position);
+		float lfFlightDist = Vector3.Distance(ToPos, gameObject.transform.position);
         mActionObj = new GameObject();
         CMoveTo lMoveTo = mActionObj.AddComponent<CMoveTo>();
         // The duration is the distance divided by 50, so the speed is 50 units per second; 100
         // units takes 2 seconds.
-        lMoveTo.actionWith(gameObject,ToPos,gfDist/50);
+        lMoveTo.actionWith(gameObject,ToPos,lfFlightDist/50);
         lMoveTo.runAction(); 
 		
 		

@@ -34,7 +34,7 @@ public class PatternScript : MonoBehaviour {
 	private int miCurrentPatternNoSize;
 	private int miPatternNo;
 	private int miCurrentPattern;//it keeps track of the current pattern.
-	private int miRainbowHoleLength;
+	private int miPatternsCreated;
 
 	private Vector3 mVectPlayerPrevPos;
 	private Vector3 mvectPatternPos = new Vector3(0f,0f,0); 
@@ -48,7 +48,7 @@ public class PatternScript : MonoBehaviour {
 
 	void Start () {
 
-		miRainbowHoleLength=0;
+		miPatternsCreated=0;
 		miCurrentSeqSize = _iPatternSequence.Length;
 		miCurrentPatternNoSize = _iPatternSequence[0]._iPatternNo.Length;
 
@@ -110,7 +110,7 @@ public class PatternScript : MonoBehaviour {
 	void CreatePattern(int PatternPrefabNo)
 	{
 		// Counts segments built so far; the rainbow hole only shows once this passes a threshold.
-		miRainbowHoleLength++;
+		miPatternsCreated++;
 		// Deletion starts on the second call: when the index is 1 the first segment (slot 0) is
 		// removed once, and from then on each call removes the slot just behind the current one,
 		// wrapping 0 to 2.
@@ -189,7 +189,7 @@ public class PatternScript : MonoBehaviour {
 
 				// The threshold is drawn per rainbow hole as 22 to 24, so holes stay inactive for
 				// roughly the first 22 to 24 segments built.
-				if(miRainbowHoleLength>20+Random.Range(2,5))//to ensure that it doesnt appear that much at the begining because otherwise it will be the most
+				if(miPatternsCreated>20+Random.Range(2,5))//to ensure that it doesnt appear that much at the begining because otherwise it will be the most
 					//appearing power up although very rare its ok to call it a parctice.
 				{
 					goRainbowHole.SetActive(true);

@@ -30,14 +30,14 @@ public class PearlBombScript : MonoBehaviour {
 		
 		// The spawn action runs the move and the rotation together, so a single turn happens over
 		// the flight; DestroyObj runs only after both finish.
-		CSpawnAction lSpawMoveBack = mActionObj.AddComponent<CSpawnAction>();
-		lSpawMoveBack.actionWithActions(lMoveTo,lRotate);
+		CSpawnAction lSpawnMoveRotate = mActionObj.AddComponent<CSpawnAction>();
+		lSpawnMoveRotate.actionWithActions(lMoveTo,lRotate);
 		
 		CCallFunc lDestroy = mActionObj.AddComponent<CCallFunc>();
 		lDestroy.actionWithCallBack(new CCallFunc.CallBack(DestroyObj));
 		
 		CSequence lSequence = mActionObj.AddComponent<CSequence>();
-		lSequence.actionWithActions(lSpawMoveBack,lDestroy);
+		lSequence.actionWithActions(lSpawnMoveRotate,lDestroy);
 		
 		lSequence.runAction(); 
 	}

@@ -34,11 +34,11 @@ public class PoisonBulletScript : MonoBehaviour {
 		ToPos.x = gameObject.transform.position.x + 100*lfXDiff/lfDist;
 		ToPos.y = gameObject.transform.position.y + 100*lfYDiff/lfDist;
 		
-		float gfDist = Vector3.Distance(ToPos, gameObject.transform.position);
+		float lfFlightDist = Vector3.Distance(ToPos, gameObject.transform.position);
         mActionObj = new GameObject();
         CMoveTo lMoveTo = mActionObj.AddComponent<CMoveTo>();
         // The speed is constant at 50 units per second.
-        lMoveTo.actionWith(gameObject,ToPos,gfDist/50);
+        lMoveTo.actionWith(gameObject,ToPos,lfFlightDist/50);
         lMoveTo.runAction(); 
 		
 		

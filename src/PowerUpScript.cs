@@ -106,7 +106,7 @@ public class PowerUpScript : MonoBehaviour {
 	/// Frames counted since the last automatic burst in mermaid or ninja shield mode. Both modes
 	/// share this counter.
 	/// </summary>
-	int iBulletCount;
+	int miBurstFrameCount;
 	
 	int miNoofRainbowBlast;
 
@@ -140,7 +140,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		miCurrentStage = DataHandlerScript.GetDataInt("CurrentStage");
 		
-		iBulletCount = 0;
+		miBurstFrameCount = 0;
 		
 		miPowerUpType = 0;
 		
@@ -238,9 +238,9 @@ public class PowerUpScript : MonoBehaviour {
 			DestroyPowerUp();
 		}
 		mgoPowerUp = Instantiate(_goPowerUpPrefab,Position,Quaternion.identity) as GameObject;
-		SpriteData goLBCSD = mgoPowerUp.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = _goPowerUpSpriteManager.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = _goPowerUpSpriteManager.GetComponent<SpriteAtlasDataHandler>();
+		SpriteData sdSpriteData = mgoPowerUp.GetComponent<SpriteData>();
+		sdSpriteData._SpriteManager = _goPowerUpSpriteManager.GetComponent<LinkedSpriteManager>();
+		sdSpriteData._SpriteAtlasDataHandler = _goPowerUpSpriteManager.GetComponent<SpriteAtlasDataHandler>();
 		
 		// The int overload excludes the upper bound, so ch is 1 to 4, one value for each power-up
 		// type.
@@ -248,7 +248,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		if(ch == 1)
 		{
-			goLBCSD._SpriteFrameName = "PowerUp1.png";
+			sdSpriteData._SpriteFrameName = "PowerUp1.png";
 			
 			DataHandlerScript.SetData("NoofPowerUp1",DataHandlerScript.GetDataInt("NoofPowerUp1")+1);
 			_goArrPowerUp[0].GetComponent<SpriteData>().runAnimationWithAnimationName("AvailableAnim");
@@ -257,7 +257,7 @@ public class PowerUpScript : MonoBehaviour {
 		}
 		if(ch == 2)
 		{
-			goLBCSD._SpriteFrameName = "PowerUp2.png";
+			sdSpriteData._SpriteFrameName = "PowerUp2.png";
 			
 			DataHandlerScript.SetData("NoofPowerUp2",DataHandlerScript.GetDataInt("NoofPowerUp2")+1);
 			_goArrPowerUp[1].GetComponent<SpriteData>().runAnimationWithAnimationName("AvailableAnim");
@@ -267,7 +267,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		if(ch == 3)
 		{
-			goLBCSD._SpriteFrameName = "PowerUp3.png";
+			sdSpriteData._SpriteFrameName = "PowerUp3.png";
 			
 			DataHandlerScript.SetData("NoofPowerUp3",DataHandlerScript.GetDataInt("NoofPowerUp3")+1);
 			_goArrPowerUp[2].GetComponent<SpriteData>().runAnimationWithAnimationName("AvailableAnim");
@@ -276,7 +276,7 @@ public class PowerUpScript : MonoBehaviour {
 		}
 		if(ch == 4)
 		{
-			goLBCSD._SpriteFrameName = "PowerUp4.png";
+			sdSpriteData._SpriteFrameName = "PowerUp4.png";
 			
 			DataHandlerScript.SetData("NoofPowerUp4",DataHandlerScript.GetDataInt("NoofPowerUp4")+1);
 			_goArrPowerUp[3].GetComponent<SpriteData>().runAnimationWithAnimationName("AvailableAnim");
@@ -484,25 +484,25 @@ public class PowerUpScript : MonoBehaviour {
 		{
 			// A burst fires every 50 frames while the shield lasts. CreatePearlBomb also resets
 			// the counter.
-			iBulletCount = iBulletCount + 1;
+			miBurstFrameCount = miBurstFrameCount + 1;
 			
-			if(iBulletCount == 50)
+			if(miBurstFrameCount == 50)
 			{
 				CreatePearlBomb(1);
 				
-				iBulletCount = 0;
+				miBurstFrameCount = 0;
 			}
 			
 		}
 		if(_goPlayer.GetComponent<PlayerScript>().GetPlayerMode() == PlayerMode.SHIELD_MODE_NINJA_KIRARA)
 		{
-			iBulletCount = iBulletCount + 1;
+			miBurstFrameCount = miBurstFrameCount + 1;
 			
-			if(iBulletCount == 50)
+			if(miBurstFrameCount == 50)
 			{
 				CreatePearlBomb(2);
 				
-				iBulletCount = 0;				
+				miBurstFrameCount = 0;				
 			}
 
 		}
@@ -740,9 +740,9 @@ public class PowerUpScript : MonoBehaviour {
 		}
 		
 		mgoOrbConvertorBullet = (GameObject)Instantiate(_goOrbConvertorBulletPrefab,_goPlayer.transform.position,Quaternion.identity);
-		SpriteData goLBCSD = mgoOrbConvertorBullet.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		SpriteData sdSpriteData = mgoOrbConvertorBullet.GetComponent<SpriteData>();
+		sdSpriteData._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		sdSpriteData._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
 		mgoOrbConvertorBullet.GetComponent<OrbBulletScript>().ShootBullet(EnemyObj.transform.position);			
 	}	
@@ -758,9 +758,9 @@ public class PowerUpScript : MonoBehaviour {
 		}
 		
 		mgoPoisonBullet = (GameObject)Instantiate(_goPoisonBulletPrefab,_goPlayer.transform.position,Quaternion.identity);
-		SpriteData goLBCSD = mgoPoisonBullet.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		SpriteData sdSpriteData = mgoPoisonBullet.GetComponent<SpriteData>();
+		sdSpriteData._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		sdSpriteData._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
 		mgoPoisonBullet.GetComponent<PoisonBulletScript>().ShootBullet(EnemyObj.transform.position);			
 	}
@@ -799,11 +799,11 @@ public class PowerUpScript : MonoBehaviour {
 		miPowerUpType = 1;
 		
 		mgoPlayerInGamePowerIndicator = (GameObject)Instantiate(_goPlayerInGamePowerIndicatorPrefab,_goPlayer.transform.position,Quaternion.identity);
-		SpriteData goLBCSD = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		SpriteData sdSpriteData = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
+		sdSpriteData._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		sdSpriteData._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
-		goLBCSD._SpriteFrameName = "SuperBombEffect.png";
+		sdSpriteData._SpriteFrameName = "SuperBombEffect.png";
 
 		if(mActionPowerUpInGame)
 		{
@@ -851,11 +851,11 @@ public class PowerUpScript : MonoBehaviour {
 		_goPlayer.GetComponent<PlayerScript>().SetPlayerMode(PlayerMode.SHIELD_MODE_SUPER_KIRARA);
 		
 		mgoPlayerInGamePowerIndicator = (GameObject)Instantiate(_goPlayerInGamePowerIndicatorPrefab,_goPlayer.transform.position,Quaternion.identity);
-		SpriteData goLBCSD = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		SpriteData sdSpriteData = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
+		sdSpriteData._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		sdSpriteData._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
-		goLBCSD._SpriteFrameName = "RainbowShieldEffect.png";
+		sdSpriteData._SpriteFrameName = "RainbowShieldEffect.png";
 		
 		if(mActionPowerUpInGame)
 		{
@@ -893,11 +893,11 @@ public class PowerUpScript : MonoBehaviour {
 		miPowerUpType = 3;
 		
 		mgoPlayerInGamePowerIndicator = (GameObject)Instantiate(_goPlayerInGamePowerIndicatorPrefab,_goPlayer.transform.position,Quaternion.identity);
-		SpriteData goLBCSD = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
-		goLBCSD._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
-		goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
+		SpriteData sdSpriteData = mgoPlayerInGamePowerIndicator.GetComponent<SpriteData>();
+		sdSpriteData._SpriteManager = _goSpriteManagerPowerUpIngame.GetComponent<LinkedSpriteManager>();
+		sdSpriteData._SpriteAtlasDataHandler = _goSpriteManagerPowerUpIngame.GetComponent<SpriteAtlasDataHandler>();
 		
-		goLBCSD._SpriteFrameName = "OrbConvertorEffect.png";
+		sdSpriteData._SpriteFrameName = "OrbConvertorEffect.png";
 
 		if(mActionPowerUpInGame)
 		{
@@ -1154,7 +1154,7 @@ public class PowerUpScript : MonoBehaviour {
 		if(ch == 1)
 		{
 			//mermaid
-			iBulletCount = 0;
+			miBurstFrameCount = 0;
 			
 			// Five shots are fired at 320, 340, 360, 380 and 400 degrees, a fan from -40 to +40
 			// degrees. At 320 degrees the target is x+3+15·0.766 ≈ x+14.5 and y−15·0.643 ≈ y−9.6.
@@ -1163,10 +1163,10 @@ public class PowerUpScript : MonoBehaviour {
 			for(int i = 0;i < 5;i++)
 			{
 				mgoPearlBomb[i] = (GameObject)Instantiate(_goPearlBombPrefab,_goPlayer.transform.position,Quaternion.identity);
-				SpriteData goLBCSD = mgoPearlBomb[i].GetComponent<SpriteData>();
-				goLBCSD._SpriteManager = _goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
-				goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
-				goLBCSD._SpriteFrameName = "Mermaid_Bomb.png";
+				SpriteData sdSpriteData = mgoPearlBomb[i].GetComponent<SpriteData>();
+				sdSpriteData._SpriteManager = _goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
+				sdSpriteData._SpriteAtlasDataHandler = _goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
+				sdSpriteData._SpriteFrameName = "Mermaid_Bomb.png";
 				
 				float Px = _goPlayer.transform.position.x + 3 + 15*Mathf.Cos(angle*Mathf.PI/180);
 				float Py = _goPlayer.transform.position.y + 15*Mathf.Sin(angle*Mathf.PI/180);
@@ -1181,17 +1181,17 @@ public class PowerUpScript : MonoBehaviour {
 		else if (ch == 2)
 		{
 			//ninja
-			iBulletCount = 0;
+			miBurstFrameCount = 0;
 			
 			float angle = 320;
 			
 			for(int i = 0;i < 5;i++)
 			{
 				mgoPearlBomb[i] = (GameObject)Instantiate(_goPearlBombPrefab,_goPlayer.transform.position,Quaternion.identity);
-				SpriteData goLBCSD = mgoPearlBomb[i].GetComponent<SpriteData>();
-				goLBCSD._SpriteManager = _goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
-				goLBCSD._SpriteAtlasDataHandler = _goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
-				goLBCSD._SpriteFrameName = "Ninja_Shuriken.png";
+				SpriteData sdSpriteData = mgoPearlBomb[i].GetComponent<SpriteData>();
+				sdSpriteData._SpriteManager = _goSpriteManagerPlayerShield.GetComponent<LinkedSpriteManager>();
+				sdSpriteData._SpriteAtlasDataHandler = _goSpriteManagerPlayerShield.GetComponent<SpriteAtlasDataHandler>();
+				sdSpriteData._SpriteFrameName = "Ninja_Shuriken.png";
 								
 				// The ninja fan uses a radius of 20 instead of 15, with the same angles and the
 				// same +3 shift in x.
