@@ -195,7 +195,7 @@ namespace Tests
 			Hit(GameObject.Find("EnergyOrbSmall"));
 			Assert.Equal(e - 0.0004f, p.GetPlayerEnergy(), 4);
 
-			// Issue 7: in magnet mode an orb within 6 units moves to the flyer, one further away stays.
+			// In magnet mode an orb within 6 units moves to the flyer, one further away stays.
 			Lift();
 			GameObject near = GameObject.Find("EnergyOrbSmall"), far = GameObject.Find("EnergyOrbBig");
 			Vector3 nearAt = near.transform.position = Player.transform.position + new Vector3(0, 4, 0);

@@ -172,7 +172,7 @@ namespace Tests
 			Assert.Empty(Engine.Errors);
 		}
 
-		// Issue 8: the mermaid's and the genie's price images and select tabs after reopening the shop.
+		// The mermaid's and the genie's price images and select tabs after reopening the shop.
 		[Fact]
 		public void AfterBuyingTheMermaidTheGeniePriceStillShows()
 		{
